@@ -42,7 +42,23 @@ namespace Bamboo.IO
 		/// Initializes a new instance of the <see cref="SerialPort"/> class.
 		/// </summary>
 		public SerialPort()
-		{ }
+		{
+			base.DataReceived += OnBaseDataReceived;
+		}
+
+		/// <summary>
+		/// Reads the bytes waiting in the input buffer and raises <see cref="DataReceived"/> with them; with no
+		/// listener, the bytes stay in the buffer.
+		/// </summary>
+		private void OnBaseDataReceived(object sender, SerialDataReceivedEventArgs e)
+		{
+			if (DataReceived != null)
+			{
+				byte[] data = new byte[BytesToRead];
+				Read(data, 0, data.Length);
+				DataReceived(this, new DataReceivedEventArgs(data));
+			}
+		}
 
 		#region IPort Members
 		/// <summary>
