@@ -7,15 +7,15 @@ namespace Bamboo.Progress
 	/// </summary>
 	public class ProgressEventArgs : EventArgs
 	{
-		private int current;
+		private long current;
 
-		private int total;
+		private long total;
 
 		/// <summary>
 		/// Gets the amount of work done so far.
 		/// </summary>
 		/// <value>The amount of work done so far.</value>
-		public int Current
+		public long Current
 		{
 			get { return current; }
 		}
@@ -24,7 +24,7 @@ namespace Bamboo.Progress
 		/// Gets the total amount of work.
 		/// </summary>
 		/// <value>The total amount of work.</value>
-		public int Total
+		public long Total
 		{
 			get { return total; }
 		}
@@ -40,7 +40,7 @@ namespace Bamboo.Progress
 		/// </summary>
 		/// <param name="current">The amount of work done so far.</param>
 		/// <param name="total">The total amount of work.</param>
-		public ProgressEventArgs(int current, int total)
+		public ProgressEventArgs(long current, long total)
 		{
 			this.current = current;
 			this.total = total;

@@ -25,7 +25,7 @@ namespace Bamboo.IO
 		/// Running total of bytes copied; it is never reset, so calling Pump again on the same
 		/// instance keeps counting from the previous total.
 		/// </summary>
-		private int flux;
+		private long flux;
 
 		/// <summary>
 		/// Gets the source <see cref="Stream"/>.
@@ -45,7 +45,7 @@ namespace Bamboo.IO
 		/// Gets the current read data flux.
 		/// </summary>
 		/// <value>The current read data flux expressed in bytes.</value>
-		public int Flux
+		public long Flux
 		{
 			get { return flux; }
 		}
@@ -113,8 +113,8 @@ namespace Bamboo.IO
 				flux += c;
 
 				// The total is the source length only when the source can seek; otherwise it
-				// equals the bytes copied so far. The cast to int overflows for sources over 2 GB.
-				var e = new ProgressEventArgs(Flux, Source.CanSeek ? (int)Source.Length : Flux);
+				// equals the bytes copied so far.
+				var e = new ProgressEventArgs(Flux, Source.CanSeek ? Source.Length : Flux);
 
 				OnProgress(e);
 

@@ -21,9 +21,9 @@ namespace Bamboo.Tests
 			}
 		}
 
-		private static List<(int, int)> Run(Stream source, MemoryStream destination, bool interrupt, out StreamPump pump)
+		private static List<(long, long)> Run(Stream source, MemoryStream destination, bool interrupt, out StreamPump pump)
 		{
-			var reports = new List<(int, int)>();
+			var reports = new List<(long, long)>();
 			pump = new StreamPump(source, destination, 4);
 			pump.Progress = (sender, e) =>
 			{
@@ -42,7 +42,7 @@ namespace Bamboo.Tests
 
 			Assert.Equal(Data, destination.ToArray());
 			Assert.Equal(10, pump.Flux);
-			Assert.Equal(new List<(int, int)> { (4, 10), (8, 10), (10, 10) }, reports);
+			Assert.Equal(new List<(long, long)> { (4, 10), (8, 10), (10, 10) }, reports);
 		}
 
 		[Fact]
@@ -61,7 +61,7 @@ namespace Bamboo.Tests
 		{
 			var reports = Run(new UnseekableStream(Data), new MemoryStream(), false, out _);
 
-			Assert.Equal(new List<(int, int)> { (4, 4), (8, 8), (10, 10) }, reports);
+			Assert.Equal(new List<(long, long)> { (4, 4), (8, 8), (10, 10) }, reports);
 		}
 
 		[Fact]
