@@ -101,16 +101,16 @@ namespace Bamboo.IO
 		/// </summary>
 		public void Pump()
 		{
-			int c = 0;
+			int bytesRead = 0;
 
 			// A read that returns zero marks the end of the source and ends the copy.
-			while ((c = Source.Read(buffer, 0, buffer.Length)) != 0)
+			while ((bytesRead = Source.Read(buffer, 0, buffer.Length)) != 0)
 			{
-				// Only the c bytes just read are written, since the last block is usually shorter
+				// Only the bytes just read are written, since the last block is usually shorter
 				// than the buffer.
-				Destination.Write(buffer, 0, c);
+				Destination.Write(buffer, 0, bytesRead);
 
-				flux += c;
+				flux += bytesRead;
 
 				// The total is the source length only when the source can seek; otherwise it
 				// equals the bytes copied so far.
